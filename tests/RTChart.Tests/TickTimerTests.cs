@@ -36,5 +36,16 @@ namespace RTChart
             Assert.False(timer.Is_Over_Ms(ref b, 10000));
             Assert.False(timer.Is_Over_Ms(ref a, 100));
         }
+
+        [Fact]
+        public void Is_Over_Ms_With_Zero_Turns_True()
+        {
+            var timer = new TickTimer();
+            var t = new TickTimer.tick_timer_t();
+            timer.Reset(ref t);
+            var sw = Stopwatch.StartNew();
+            while (!timer.Is_Over_Ms(ref t, 0) && sw.ElapsedMilliseconds < 2000);
+            Assert.True(t.timeout);
+        }
     }
 }

@@ -50,7 +50,7 @@ namespace RTChart
                 tick.stop   = t_now + (us * TICK_PER_US);
             }
 
-            if(tick.stop > tick.start)
+            if(tick.stop >= tick.start)
             {
                 tick.timeout = tick.stop < t_now;
             }
@@ -73,7 +73,7 @@ namespace RTChart
                 tick.stop = t_now + (ms * TICK_PER_MS);
             }
 
-            if (tick.stop > tick.start)
+            if (tick.stop >= tick.start)
             {
                 tick.timeout = tick.stop < t_now;
             }
@@ -97,7 +97,7 @@ namespace RTChart
                 tick.stop = t_now + (sec * TICK_PER_SEC);
             }
 
-            if (tick.stop > tick.start)
+            if (tick.stop >= tick.start)
             {
                 tick.timeout = tick.stop < t_now;
             }
